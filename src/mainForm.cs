@@ -919,7 +919,7 @@ namespace WallChanger
                 {
                     foreach (string row in favoriteList)
                     {
-                        if (File.Exists(Environment.CurrentDirectory + "\\Favorites\\" + row.Split('-')[2].Remove(0, " Image File: ".Length).Trim()))
+                        if (File.Exists(Path.Combine(Environment.CurrentDirectory, "Favorites", row.Split('-')[2].Remove(0, " Image File: ".Length).Trim())))
                         {
                             this.lstFavorites.Items.Add(row);
                         }
@@ -1166,7 +1166,7 @@ namespace WallChanger
                         {
                             currentFavImage = 0;
                             string imgLocation = lstFavorites.Items[currentFavImage].ToString().Remove(0, lstFavorites.Items[currentFavImage].ToString().IndexOf("Image File: ") + "Image File: ".Length);//Grab the full path and name of the image file to set as wallpaper
-                            imgLocation = Environment.CurrentDirectory + "\\Favorites\\" + imgLocation;
+                            imgLocation = Path.Combine(Environment.CurrentDirectory, "Favorites", imgLocation);
                             if (File.Exists(imgLocation))
                             {
                                 masterTimer.Stop(); //Stop our timer, as we could be longer then the timer will allow.
@@ -1177,7 +1177,7 @@ namespace WallChanger
                         else
                         {
                             string imgLocation = lstFavorites.Items[currentFavImage].ToString().Remove(0, lstFavorites.Items[currentFavImage].ToString().IndexOf("Image File: ") + "Image File: ".Length);//Grab the full path and name of the image file to set as wallpaper
-                            imgLocation = Environment.CurrentDirectory + "\\Favorites\\" + imgLocation;
+                            imgLocation = Path.Combine(Environment.CurrentDirectory, "Favorites", imgLocation);
                             if (File.Exists(imgLocation))
                             {
                                 masterTimer.Stop(); //Stop our timer, as we could be longer then the timer will allow.
@@ -1200,7 +1200,7 @@ namespace WallChanger
             int count;
             count = imgLoca.Split('-').Length;
             string locationFinal;
-            locationFinal = Environment.CurrentDirectory + "\\Favorites\\" + imgLocation.Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim();
+            locationFinal = Path.Combine(Environment.CurrentDirectory, "Favorites", imgLocation.Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim());
 
             if (File.Exists(locationFinal))
             {
@@ -1209,7 +1209,7 @@ namespace WallChanger
         }
         private void updateWallpaper(Image img)
         {
-            string filePath = Environment.CurrentDirectory + "\\currentPaper.img";
+            string filePath = Path.Combine(Environment.CurrentDirectory, "currentPaper.img");
             img.Save(filePath, System.Drawing.Imaging.ImageFormat.Bmp);
             SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, filePath, SPIF_SENDWININICHANGE | SPIF_UPDATEINIFILE);
             img.Dispose();
@@ -1294,6 +1294,10 @@ namespace WallChanger
         }
         private void mainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
+            {
+                return;
+            }
             e.Cancel = true;
             masterTimer.Stop();
             masterTimer.Start();
@@ -1484,9 +1488,9 @@ namespace WallChanger
         {
             string filename;
             System.Collections.ArrayList listOfFavorites;
-            if (!Directory.Exists(Environment.CurrentDirectory + "\\Favorites\\"))
+            if (!Directory.Exists(Path.Combine(Environment.CurrentDirectory, "Favorites")))
             {
-                Directory.CreateDirectory(Environment.CurrentDirectory + "\\Favorites\\");
+                Directory.CreateDirectory(Path.Combine(Environment.CurrentDirectory, "Favorites"));
             }
             if (currentImageIsPanoramio == true)
             {
@@ -1501,7 +1505,7 @@ namespace WallChanger
                         return;
                     }
                 }
-                File.Copy(Environment.CurrentDirectory + "\\currentPaper.img", Environment.CurrentDirectory + "\\Favorites\\" + filename);
+                File.Copy(Path.Combine(Environment.CurrentDirectory, "currentPaper.img"), Path.Combine(Environment.CurrentDirectory, "Favorites", filename));
                 string favNameString = "Image ID: " + panoramioImages.netimgData.imageID + " - Image Title: " + panoramioImages.netimgData.imageTitle + " - Image File: " + filename;
                 lstFavorites.Items.Add(favNameString);
                 listOfFavorites = new System.Collections.ArrayList();
@@ -1515,7 +1519,7 @@ namespace WallChanger
             int count;
             count = imgLoca.Split('-').Length;
             string locationFinal;
-            locationFinal = Environment.CurrentDirectory + "\\Favorites\\" + lstFavorites.SelectedItem.ToString().Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim();
+            locationFinal = Path.Combine(Environment.CurrentDirectory, "Favorites", lstFavorites.SelectedItem.ToString().Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim());
             if (File.Exists(locationFinal))
             {
                 picFavPreview.Image = Image.FromFile(locationFinal);
@@ -1661,15 +1665,15 @@ namespace WallChanger
             WebClient client = new WebClient();
             try
             {
-                client.DownloadFile(@"Http://www.worlddisplay.example/wp-content/worlddisplaycurrentver.txt", Environment.CurrentDirectory + "\\verupdata.dat");
+                client.DownloadFile(@"Http://www.worlddisplay.example/wp-content/worlddisplaycurrentver.txt", Path.Combine(Environment.CurrentDirectory, "verupdata.dat"));
             }
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Could not contact website to check for updates");
             }
-            if (File.Exists(Environment.CurrentDirectory + "\\verupdata.dat") == true)
+            if (File.Exists(Path.Combine(Environment.CurrentDirectory, "verupdata.dat")) == true)
             {
-                StreamReader sr = new StreamReader(Environment.CurrentDirectory + "\\verupdata.dat");
+                StreamReader sr = new StreamReader(Path.Combine(Environment.CurrentDirectory, "verupdata.dat"));
                 latestVersion = sr.ReadToEnd().ToString();
                 sr.Close();
                 Assembly assembly = Assembly.GetExecutingAssembly();

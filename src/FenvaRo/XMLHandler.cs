@@ -8,15 +8,15 @@ namespace WallChanger
 {
     class xmlHandler
     {
-        private string xmlFile= System.Environment.CurrentDirectory +@"\WorldDisplay.cfg";
+        private string xmlFile= Path.Combine(System.Environment.CurrentDirectory, "WorldDisplay.cfg");
         private XmlDocument xmlDoc=new XmlDocument();
         bool xmlLoaded=false;
 
         public bool loadOptionsXml()
         {
-            if (File.Exists(System.Environment.CurrentDirectory+@"\WorldDisplay.cfg"))
+            if (File.Exists(Path.Combine(System.Environment.CurrentDirectory, "WorldDisplay.cfg")))
             {
-                xmlDoc.Load(System.Environment.CurrentDirectory + @"\WorldDisplay.cfg");
+                xmlDoc.Load(Path.Combine(System.Environment.CurrentDirectory, "WorldDisplay.cfg"));
                 if (xmlDoc != null)
                 {
                     xmlLoaded = true;

@@ -1,0 +1,18 @@
+using System;
+using System.Windows.Forms;
+
+namespace WallChanger
+{
+    static class Program
+    {
+        public static mainForm mainFormRef;
+
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new mainForm());
+        }
+    }
+}
