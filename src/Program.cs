@@ -12,7 +12,10 @@ namespace WallChanger
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new mainForm());
+            using (mainForm form = new mainForm())
+            {
+                Application.Run(form);
+            }
         }
     }
 }

@@ -132,6 +132,8 @@ namespace WallChanger
             if (disposing && (components != null))
             {
                 components.Dispose();
+                systrayMain.Dispose();
+                contextSysTray.Dispose();
             }
             base.Dispose(disposing);
         }
