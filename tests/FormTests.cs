@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -69,6 +70,27 @@ namespace WallChanger.Tests
             Harness.click(form, "btnRemoveFromRotation_Click");
             Assert.Equal(new object[] { "File Name: second.bmp - Full Path: " + second }, list.Items.Cast<object>());
             Assert.Equal(new object[] { "second.bmp|" + second }, form.localImageList.Cast<object>());
+            form.Dispose();
+        }
+
+        [Fact]
+        public void localAndFavoriteTurnsFollowEachOtherInListOrder()
+        {
+            string dir = Harness.newDir();
+            Directory.CreateDirectory(Path.Combine(dir, "Favorites"));
+            string red = Harness.image(Path.Combine(dir, "red.bmp"), Color.Red);
+            string green = Harness.image(Path.Combine(dir, "green.bmp"), Color.Lime);
+            Harness.image(Path.Combine(dir, "Favorites", "1.img"), Color.Blue);
+            Harness.image(Path.Combine(dir, "Favorites", "2.img"), Color.Yellow);
+            Harness.config(dir, "<MASTEROPTIONS enableAutoAtStart=\"False\" autoChangeInterval=\"1\" startMinimized=\"False\" usePanImages=\"False\" useLocalImages=\"True\" useFavImages=\"True\" currentFavIndex=\"0\" currentLocalIndex=\"0\" />",
+                "<LOCALIMAGE localImg=\"red.bmp|" + red + "\" /><LOCALIMAGE localImg=\"green.bmp|" + green + "\" />", "", "",
+                "<FAVORITE favImg=\"Image ID: 1 - Image Title: Sea - Image File: 1.img\" /><FAVORITE favImg=\"Image ID: 2 - Image Title: Sun - Image File: 2.img\" />");
+            mainForm form = Harness.start();
+            foreach (Color expected in new Color[] { Color.Red, Color.Blue, Color.Lime, Color.Yellow, Color.Red })
+            {
+                Harness.click(form, "masterTimer_Tick");
+                Assert.Equal(expected.ToArgb(), Harness.pixel(Path.Combine(dir, "currentPaper.img")).ToArgb());
+            }
             form.Dispose();
         }
 

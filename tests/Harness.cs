@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -55,7 +56,11 @@ namespace WallChanger.Tests
                     {
                         onDialog(f);
                     }
-                    if (f.Visible)
+                    if (f.InvokeRequired)
+                    {
+                        f.BeginInvoke(new MethodInvoker(f.Close));
+                    }
+                    else if (f.Visible)
                     {
                         f.Close();
                     }
@@ -71,11 +76,28 @@ namespace WallChanger.Tests
 
         public static string image(string path)
         {
-            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(8, 8))
+            return image(path, Color.White);
+        }
+
+        public static string image(string path, Color color)
+        {
+            using (Bitmap bmp = new Bitmap(8, 8))
             {
+                using (Graphics g = Graphics.FromImage(bmp))
+                {
+                    g.Clear(color);
+                }
                 bmp.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
             }
             return path;
+        }
+
+        public static Color pixel(string path)
+        {
+            using (Bitmap bmp = new Bitmap(new MemoryStream(File.ReadAllBytes(path))))
+            {
+                return bmp.GetPixel(0, 0);
+            }
         }
 
         public static T get<T>(object o, string name)

@@ -143,7 +143,7 @@ namespace WallChanger
                         {
                             if (tempBlock[pos].ToString().IndexOf(blockedStr.Split('|')[0]) > -1)
                             {
-                                tempBlock.RemoveAt(pos);
+                                tempBlock.RemoveAt(pos--);
                             }
                         }
                     }
