@@ -38,6 +38,7 @@ namespace WallChanger.Tests
             closer.Interval = 200;
             closer.Tick += new EventHandler(closeDialogs);
             closer.Start();
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             mainForm form = new mainForm();
             form.Show();
             Application.DoEvents();
