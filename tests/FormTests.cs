@@ -58,11 +58,11 @@ namespace WallChanger.Tests
         }
 
         [Fact]
-        public void removeSelectedTakesTheLocalImageOutOfRotation()
+        public void localImageIsRemovedFromRotationOrSetAsWallpaper()
         {
             string dir = Harness.newDir();
             string first = Harness.image(Path.Combine(dir, "first.bmp"));
-            string second = Harness.image(Path.Combine(dir, "second.bmp"));
+            string second = Harness.image(Path.Combine(dir, "second.bmp"), Color.Lime);
             Harness.config(dir, "", "<LOCALIMAGE localImg=\"first.bmp|" + first + "\" /><LOCALIMAGE localImg=\"second.bmp|" + second + "\" />", "", "", "");
             mainForm form = Harness.start();
             ListBox list = Harness.get<ListBox>(form, "lstLocalImages");
@@ -70,6 +70,9 @@ namespace WallChanger.Tests
             Harness.click(form, "btnRemoveFromRotation_Click");
             Assert.Equal(new object[] { "File Name: second.bmp - Full Path: " + second }, list.Items.Cast<object>());
             Assert.Equal(new object[] { "second.bmp|" + second }, form.localImageList.Cast<object>());
+            list.SelectedIndex = 0;
+            Harness.click(form, "btnSetLocalImageAsWallpaper_Click");
+            Assert.Equal(Color.Lime.ToArgb(), Harness.pixel(Path.Combine(dir, "currentPaper.img")).ToArgb());
             form.Dispose();
         }
 

@@ -68,6 +68,24 @@ namespace WallChanger.Tests
         }
 
         [Fact]
+        public void trayBlocksTheCurrentPhotoAndItsAuthor()
+        {
+            using (new StandIn("1.0.0"))
+            {
+                string dir = Harness.newDir();
+                mainForm form = panoramioTurn(dir, area("Paris", paris), "");
+                panoramioHandeler.netImageData image = form.panoramioImages.netimgData;
+                Harness.click(form, "addPanoramioImageToBlockListToolStripMenuItem_Click");
+                Harness.click(form, "addPanoramioAuthorToBlockListToolStripMenuItem_Click");
+                Assert.Equal(new object[] { "Image ID: " + image.imageID + " | Image Title: " + image.imageTitle, "Image Author: " + image.imageAuthor }, Harness.get<ListBox>(form, "lstBLockedList").Items.Cast<object>());
+                string cfg = File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg"));
+                Assert.Contains("blockedItem=\"" + image.imageID + "|" + image.imageTitle + "\"", cfg);
+                Assert.Contains("blockedItem=\"" + image.imageAuthor + "\"", cfg);
+                form.Dispose();
+            }
+        }
+
+        [Fact]
         public void blockedPhotosAndAuthorsAreNeverChosen()
         {
             using (new StandIn("1.0.0"))
