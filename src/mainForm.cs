@@ -883,7 +883,7 @@ namespace WallChanger
             }
             lblTrackSetting.Text = trackInterval.Value.ToString();
             initMasterTimer();
-            masterTimer.Stop();
+            masterTimer.Enabled = chkEnabled.Checked;
         }
         private void loadConfigXML()
         {
@@ -921,7 +921,7 @@ namespace WallChanger
                 {
                     foreach (string row in favoriteList)
                     {
-                        if (File.Exists(Path.Combine(Environment.CurrentDirectory, "Favorites", row.Split('-')[2].Remove(0, " Image File: ".Length).Trim())))
+                        if (File.Exists(Path.Combine(Environment.CurrentDirectory, "Favorites", row.Split('-')[row.Split('-').Length - 1].Remove(0, " Image File: ".Length).Trim())))
                         {
                             this.lstFavorites.Items.Add(row);
                         }
@@ -990,7 +990,7 @@ namespace WallChanger
             imageTypeCycle = 0;
             currentPanSearchIndex = lstSearchWords.Items.IndexOf(((ToolStripMenuItem)sender).Text); //Jump to the index of the selected location
             masterTimer_Tick(null, null);
-            currentPanSearchIndex = currentPanSearchIndex - 1;
+            currentPanSearchIndex = Math.Max(currentPanSearchIndex - 1, 0);
         }
         protected override void OnClosed(EventArgs e)
         {
@@ -1014,7 +1014,7 @@ namespace WallChanger
                     st = new MemoryStream(bt); //make stream in memeory to put it back as an image again
                     if (!updating)
                     {
-                        picNetImagesPreview.Image = Image.FromStream(st);
+                        picNetImagesPreview.Image = new Bitmap(Image.FromStream(st));
                     }
                 }
                 if (previewRequest == false && !updating)
@@ -1085,6 +1085,10 @@ namespace WallChanger
         }
         private void initMasterTimer()
         {
+            if (masterTimer != null)
+            {
+                masterTimer.Dispose();
+            }
             masterTimer = new System.Windows.Forms.Timer();
             masterTimer.Interval = trackInterval.Value * 60000; //Set the initial cycle check.
             masterTimer.Tick += new System.EventHandler(masterTimer_Tick);
@@ -1207,6 +1211,7 @@ namespace WallChanger
             if (File.Exists(locationFinal))
             {
                 SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, locationFinal, SPIF_SENDWININICHANGE | SPIF_UPDATEINIFILE);
+                currentImageIsPanoramio = false;
             }
         }
         private void updateWallpaper(Image img)
@@ -1215,12 +1220,21 @@ namespace WallChanger
             img.Save(filePath, System.Drawing.Imaging.ImageFormat.Bmp);
             SystemParametersInfo(SPI_SETDESKWALLPAPER, 0, filePath, SPIF_SENDWININICHANGE | SPIF_UPDATEINIFILE);
             img.Dispose();
+            currentImageIsPanoramio = false;
         }
         private void btnRemoveSearchWord_Click(object sender, EventArgs e)
         {
             if (lstSearchWords.SelectedIndex > -1)
             {
                 netImageSearchList.RemoveAt(lstSearchWords.SelectedIndex);
+                foreach (ToolStripItem jumpItem in jumpToPanoramioSectionToolStripMenuItem.DropDownItems)
+                {
+                    if (jumpItem.Text == lstSearchWords.SelectedItem.ToString())
+                    {
+                        jumpToPanoramioSectionToolStripMenuItem.DropDownItems.Remove(jumpItem);
+                        break;
+                    }
+                }
                 lstSearchWords.Items.RemoveAt(lstSearchWords.SelectedIndex); //Remove the item selected in the list box, if one is selected.
                 xmlConfig.writePanoramioAreasList(netImageSearchList);
             }
@@ -1253,8 +1267,9 @@ namespace WallChanger
                 this.Size = new System.Drawing.Size(527, 335);
                 tabControl.Size = new System.Drawing.Size(525, 332);
             }
-            if (tabControl.SelectedIndex != 4)
+            if (tabControl.SelectedIndex != 4 && picFavPreview.Image != null)
             {
+                picFavPreview.Image.Dispose();
                 picFavPreview.Image = null; //this garbge collects the image holder
             }
         }
@@ -1296,13 +1311,13 @@ namespace WallChanger
         }
         private void mainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (e.CloseReason == CloseReason.ApplicationExitCall)
+            if (e.CloseReason == CloseReason.ApplicationExitCall || e.CloseReason == CloseReason.WindowsShutDown)
             {
                 return;
             }
             e.Cancel = true;
             masterTimer.Stop();
-            masterTimer.Start();
+            masterTimer.Enabled = chkEnabled.Checked;
             systrayMain.Icon = WallChanger.Properties.Resources.activeworld;
             this.WindowState = FormWindowState.Minimized;
             this.tabControl.SelectedIndex = 0;
@@ -1325,6 +1340,10 @@ namespace WallChanger
                 this.masterTimer.Enabled = true;
                 
                 disableWallpaperChangesToolStripMenuItem.Text = "Disable Wallpaper Changes";
+            }
+            else
+            {
+                this.masterTimer.Enabled = false;
             }
         }
         private void lblPanImgURL_Click(object sender, EventArgs e)
@@ -1442,7 +1461,7 @@ namespace WallChanger
         {
             imageTypeCycle = 0;
             masterTimer_Tick(null, null);
-            currentPanSearchIndex = currentPanSearchIndex - 1; //Decrement the index so we go back and cycle through the current search.
+            currentPanSearchIndex = Math.Max(currentPanSearchIndex - 1, 0); //Decrement the index so we go back and cycle through the current search.
         }
         private void skipToNextPanoramioToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -1498,7 +1517,7 @@ namespace WallChanger
             {
                 lock (this)
                 {
-                    if (panoramioImages.netimgData.imageID != null)
+                    if (panoramioImages.netimgData.imageID != null && !File.Exists(Path.Combine(Environment.CurrentDirectory, "Favorites", panoramioImages.netimgData.imageID + ".img")))
                     {
                         filename = panoramioImages.netimgData.imageID + ".img";
                     }
@@ -1524,6 +1543,10 @@ namespace WallChanger
             locationFinal = Path.Combine(Environment.CurrentDirectory, "Favorites", lstFavorites.SelectedItem.ToString().Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim());
             if (File.Exists(locationFinal))
             {
+                if (picFavPreview.Image != null)
+                {
+                    picFavPreview.Image.Dispose();
+                }
                 picFavPreview.Image = Image.FromFile(locationFinal);
             }
         }
@@ -1573,6 +1596,10 @@ namespace WallChanger
                 
                     if (File.Exists(localImagePath) == true)
                     {
+                        if (picLocalImagepreview.Image != null)
+                        {
+                            picLocalImagepreview.Image.Dispose();
+                        }
                         picLocalImagepreview.Image = Image.FromFile(localImagePath);
                     }
                     else //File Not Found
@@ -1672,6 +1699,7 @@ namespace WallChanger
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Could not contact website to check for updates");
+                return;
             }
             if (File.Exists(Path.Combine(Environment.CurrentDirectory, "verupdata.dat")) == true)
             {
@@ -1685,11 +1713,11 @@ namespace WallChanger
                 {
                     System.Windows.Forms.MessageBox.Show("There is a new version located at Http://www.worlddisplay.example", "An update is available!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
-                else if (Convert.ToInt32(currentAssemblyVersion.Split('.')[1])  < Convert.ToInt32(latestVersion.Split('.')[1]))
+                else if (Convert.ToInt32(currentAssemblyVersion.Split('.')[0]) == Convert.ToInt32(latestVersion.Split('.')[0]) && Convert.ToInt32(currentAssemblyVersion.Split('.')[1])  < Convert.ToInt32(latestVersion.Split('.')[1]))
                 {
                     System.Windows.Forms.MessageBox.Show("There is a new version located at Http://www.worlddisplay.example", "An update is available!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
-                else if (Convert.ToInt32(currentAssemblyVersion.Split('.')[2]) < Convert.ToInt32(latestVersion.Split('.')[2]))
+                else if (Convert.ToInt32(currentAssemblyVersion.Split('.')[0]) == Convert.ToInt32(latestVersion.Split('.')[0]) && Convert.ToInt32(currentAssemblyVersion.Split('.')[1]) == Convert.ToInt32(latestVersion.Split('.')[1]) && Convert.ToInt32(currentAssemblyVersion.Split('.')[2]) < Convert.ToInt32(latestVersion.Split('.')[2]))
                 {
                     System.Windows.Forms.MessageBox.Show("There is a new version located at Http://www.worlddisplay.example", "An update is available!", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }

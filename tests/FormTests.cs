@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -16,6 +17,11 @@ namespace WallChanger.Tests
             Timer timer = Harness.get<Timer>(form, "masterTimer");
             form.chkEnabled.Checked = true;
             Assert.True(timer.Enabled);
+            form.chkEnabled.Checked = false;
+            Assert.False(timer.Enabled);
+            form.Close();
+            Assert.False(timer.Enabled);
+            form.chkEnabled.Checked = true;
             form.trackInterval.Value = 7;
             Assert.Equal("7", Harness.get<Label>(form, "lblTrackSetting").Text);
             Assert.Equal(7 * 60000, timer.Interval);
@@ -168,6 +174,9 @@ namespace WallChanger.Tests
             form.Close();
             Assert.False(form.IsDisposed);
             Assert.Equal(FormWindowState.Minimized, form.WindowState);
+            FormClosingEventArgs shutdown = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+            form.GetType().GetMethod("mainForm_FormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, shutdown });
+            Assert.False(shutdown.Cancel);
             form.trackInterval.Value = 9;
             form.blockedImagesList.Add("Ann");
             Assert.True(Harness.runUntilEnd(form, () => Harness.click(form, "exitToolStripMenuItem1_Click")));
@@ -176,6 +185,14 @@ namespace WallChanger.Tests
             Assert.Contains("imageID=\"Paris-http://www.panoramio.com/map/get_panoramas.php?minx=2\"", cfg);
             Assert.Contains("blockedItem=\"Ann\"", cfg);
             Assert.Contains("localImg=\"a.bmp|/pics/a.bmp\"", cfg);
+            dir = Harness.newDir();
+            File.WriteAllText(Path.Combine(dir, "WorldDisplay.cfg"), "<ROOT></ROOT>");
+            form = Harness.start();
+            form.localImageList.Add("a.bmp|/pics/a.bmp");
+            Assert.True(Harness.runUntilEnd(form, () => Harness.click(form, "exitToolStripMenuItem_Click")));
+            cfg = File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg"));
+            Assert.Contains("<MASTEROPTIONS enableAutoAtStart=", cfg);
+            Assert.Contains("<LOCALIMAGE localImg=\"a.bmp|/pics/a.bmp\" />", cfg);
         }
 
         [Fact]

@@ -82,6 +82,7 @@ namespace WallChanger.Tests
             form.lstSearchWords.SelectedIndex = 0;
             Harness.click(form, "btnRemoveSearchWord_Click");
             Assert.Equal(new object[] { "Rome" }, form.lstSearchWords.Items.Cast<object>());
+            Assert.Equal(new string[] { "Rome" }, Harness.get<ToolStripMenuItem>(form, "jumpToPanoramioSectionToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text));
             string cfg = File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg"));
             Assert.DoesNotContain("Paris", cfg);
             Assert.Contains("Rome-http://www.panoramio.com/map/get_panoramas.php?minx=12.48", cfg);

@@ -50,6 +50,14 @@ namespace WallChanger.Tests
                 {
                     Assert.Equal(served.GetPixel(0, 0), Harness.pixel(Path.Combine(dir, "currentPaper.img")));
                 }
+                form.chkUsePanImages.Checked = false;
+                Harness.click(form, "skipToNextImageToolStripMenuItem_Click");
+                Harness.click(form, "skipToNextImageToolStripMenuItem_Click");
+                form.chkUsePanImages.Checked = true;
+                File.Delete(Path.Combine(dir, "currentPaper.img"));
+                Harness.click(form, "masterTimer_Tick");
+                Harness.pumpUntil(() => File.Exists(Path.Combine(dir, "currentPaper.img")), 15);
+                Assert.True(File.Exists(Path.Combine(dir, "currentPaper.img")));
                 form.Dispose();
             }
         }
@@ -63,6 +71,8 @@ namespace WallChanger.Tests
                 mainForm form = panoramioTurn(dir, area("Barra", barra), "");
                 Assert.Contains(Harness.boxes, b => b.Contains("Not enough photos in this area!"));
                 Assert.False(File.Exists(Path.Combine(dir, "currentPaper.img")));
+                StandIn.down();
+                form.panoramioImages.getImagesFromPanoramio(new object[] { false, barra, false, true });
                 form.Dispose();
             }
         }
@@ -107,15 +117,29 @@ namespace WallChanger.Tests
             using (new StandIn("1.0.0"))
             {
                 string dir = Harness.newDir();
-                mainForm form = panoramioTurn(dir, area("Paris", paris), "");
+                string paper = Path.Combine(dir, "currentPaper.img");
+                string red = Harness.image(Path.Combine(dir, "red.bmp"), Color.Red);
+                Harness.config(dir, useOnlyPanoramio.Replace("useLocalImages=\"False\"", "useLocalImages=\"True\""), "<LOCALIMAGE localImg=\"red.bmp|" + red + "\" />", area("Paris", paris), "", "");
+                File.WriteAllText(Path.Combine(dir, "WorldDisplay.cfg"), File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg")).Replace("<FAVORITES></FAVORITES>", ""));
+                mainForm form = Harness.start();
+                Harness.click(form, "masterTimer_Tick");
+                Harness.pumpUntil(() => File.Exists(paper), 15);
+                Harness.click(form, "masterTimer_Tick");
+                Harness.click(form, "addCurrentWallpaperToFavoritesToolStripMenuItem_Click");
+                Assert.Empty(Harness.get<ListBox>(form, "lstFavorites").Items);
+                File.Delete(paper);
+                Harness.click(form, "masterTimer_Tick");
+                Harness.pumpUntil(() => File.Exists(paper), 15);
                 string id = form.panoramioImages.netimgData.imageID;
+                Harness.click(form, "addCurrentWallpaperToFavoritesToolStripMenuItem_Click");
                 Harness.click(form, "addCurrentWallpaperToFavoritesToolStripMenuItem_Click");
                 string favorite = "Image ID: " + id + " - Image Title: " + StandIn.photo(id)[1] + " - Image File: " + id + ".img";
                 Assert.Equal(new object[] { favorite }, Harness.get<ListBox>(form, "lstFavorites").Items.Cast<object>());
                 Assert.Contains("favImg=\"" + favorite + "\"", File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg")));
                 Color photo = Harness.pixel(Path.Combine(dir, "Favorites", id + ".img"));
-                File.Delete(Path.Combine(dir, "currentPaper.img"));
+                File.Delete(paper);
                 form.chkUsePanImages.Checked = false;
+                form.chkUseLocalImages.Checked = false;
                 form.chkUseFavimages.Checked = true;
                 Harness.click(form, "masterTimer_Tick");
                 Assert.Equal(photo, Harness.pixel(Path.Combine(dir, "currentPaper.img")));

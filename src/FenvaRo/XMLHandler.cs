@@ -60,6 +60,11 @@ namespace WallChanger
         public void writeBlockedList(ArrayList blockedList)
         {
             XmlNode _node = xmlDoc.SelectSingleNode("//BLOCKED");
+            if (_node == null)
+            {
+                _node = xmlDoc.CreateElement("BLOCKED");
+                xmlDoc.DocumentElement.AppendChild(_node);
+            }
             _node.RemoveAll();
             XmlNode _newNode;
             XmlAttribute _newAttribute;
@@ -145,6 +150,11 @@ namespace WallChanger
         public void writePanoramioUsedImages(ArrayList areasListArray)
         {
             XmlNode _areasnode = xmlDoc.SelectSingleNode("//USEDIMAGES");
+            if (_areasnode == null)
+            {
+                _areasnode = xmlDoc.CreateElement("USEDIMAGES");
+                xmlDoc.DocumentElement.AppendChild(_areasnode);
+            }
             _areasnode.RemoveAll();
 
             XmlNode _newNode;
@@ -187,6 +197,11 @@ namespace WallChanger
             {
                 _subnode.RemoveAll();
             }
+            else
+            {
+                _subnode = xmlDoc.CreateElement("FAVORITES");
+                xmlDoc.DocumentElement.AppendChild(_subnode);
+            }
             XmlNode _newNode;
             XmlAttribute _newAttribute;
             foreach (string _item in favoriteList)
@@ -226,6 +241,11 @@ namespace WallChanger
             {
                 _subnode.RemoveAll();
             }
+            else
+            {
+                _subnode = xmlDoc.CreateElement("LOCALIMAGES");
+                xmlDoc.DocumentElement.AppendChild(_subnode);
+            }
             XmlNode _newNode;
             XmlAttribute _newAttribute;
             foreach (string _item in favoriteList)
@@ -246,6 +266,11 @@ namespace WallChanger
             if (_optionRootNode != null) //need to check if it exists first and then remove the child otherwise we get duplicates
             {
                 _optionRootNode.RemoveAll();
+            }
+            else
+            {
+                _optionRootNode = xmlDoc.CreateElement("OPTIONS");
+                xmlDoc.DocumentElement.AppendChild(_optionRootNode);
             }
 
             XmlAttribute _newAttribute;

@@ -107,18 +107,25 @@ namespace WallChanger
             }
 
             WebClient webClient = new WebClient();
-            if (updatingWallpaper)
+            try
             {
-                data = webClient.DownloadData(moneyString);
+                if (updatingWallpaper)
+                {
+                    data = webClient.DownloadData(moneyString);
+                }
+                else if (panoramioSearch == null)
+                {
+                    return;
+                }
+                else
+                {
+                    //Geting the whole data will receive more images and lets us select images randomly
+                    data = webClient.DownloadData(panoramioSearch);
+                }
             }
-            else if (panoramioSearch == null)
+            catch (WebException)
             {
                 return;
-            }
-            else
-            {
-                //Geting the whole data will receive more images and lets us select images randomly
-                data = webClient.DownloadData(panoramioSearch);
             }
 
             //Add Array of images from panoramio to this array
@@ -179,15 +186,22 @@ namespace WallChanger
                     netimgData.panoSearchString = panoramioSearch;
                 }
 
-                if (preview)
+                try
                 {
-                    netimgData.imgData = webClient.DownloadData(netimgData.imageLocation);
-                }
+                    if (preview)
+                    {
+                        netimgData.imgData = webClient.DownloadData(netimgData.imageLocation);
+                    }
 
-                if (updatingWallpaper)
+                    if (updatingWallpaper)
+                    {
+                        netimgData.imgData = webClient.DownloadData(netimgData.imageLocation);
+                        netimgData.panoSearchString = moneyString;
+                    }
+                }
+                catch (WebException)
                 {
-                    netimgData.imgData = webClient.DownloadData(netimgData.imageLocation);
-                    netimgData.panoSearchString = moneyString;
+                    return;
                 }
 
                 if (preview)
