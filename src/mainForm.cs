@@ -1699,7 +1699,6 @@ namespace WallChanger
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Could not contact website to check for updates");
-                return;
             }
             if (File.Exists(Path.Combine(Environment.CurrentDirectory, "verupdata.dat")) == true)
             {

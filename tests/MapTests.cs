@@ -30,10 +30,16 @@ namespace WallChanger.Tests
                 string dir = Harness.newDir();
                 mainForm form = openMap(dir, "");
                 form.txtAddSearchWord.Text = "Paris";
-                Harness.click(form, "btnAddSearchWord_Click");
+                System.Threading.Thread ui = System.Threading.Thread.CurrentThread;
+                using (new System.Threading.Timer(delegate { ui.Abort(); }, null, 15000, System.Threading.Timeout.Infinite))
+                {
+                    Harness.click(form, "btnPanPreviewArea_Click");
+                    Harness.click(form, "btnAddSearchWord_Click");
+                }
                 Harness.pumpUntil(() => form.lstSearchWords.Items.Count > 0, 10);
                 Assert.Equal(new object[] { "Paris" }, form.lstSearchWords.Items.Cast<object>());
                 Assert.Contains("<AREA imageID=\"" + parisArea + "\" />", File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg")));
+                Assert.NotNull(form.picNetImagesPreview.Image);
                 form.Dispose();
             }
         }

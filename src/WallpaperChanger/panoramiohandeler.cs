@@ -63,7 +63,10 @@ namespace WallChanger
                 }
                 else
                 {
-                    for (; callPanoramioThread.IsAlive; );
+                    for (; callPanoramioThread.IsAlive; )
+                    {
+                        Application.DoEvents();
+                    }
                 }
             }
             callPanoramioThread = new Thread(new ParameterizedThreadStart(getImagesFromPanoramio));
