@@ -9,7 +9,7 @@ using System.Collections;
 namespace WallChanger
 {
     /// <summary>
-    /// HandlesResponses from project website
+    /// Handles requests for images from Panoramio
     /// </summary>
     public class panoramioHandeler
     {
@@ -36,7 +36,7 @@ namespace WallChanger
         /// <summary>
         /// Default Event handler 
         /// </summary>
-        /// <param name="imageDataStruct">New platform compatible</param>
+        /// <param name="imageDataStruct">Image data</param>
         /// <param name="previewRequested">Preview requested</param>
         /// <param name="adding">Adding requested</param>
         public delegate void handleImages(netImageData imageDataStruct, bool previewRequested, bool adding, bool updating);
@@ -48,11 +48,10 @@ namespace WallChanger
         WebClient client = new WebClient();
 
         /// <summary>
-        /// External Caller for !this class
+        /// Starts a Panoramio request on a new thread
         /// </summary>
         /// <param name="preview">Is this a preview request/else it is added</param>
         /// <param name="mapCoords">mapCoordinates expects a string of the current | mapCenter place holder is not supported</param>
-        /// <returns>netImageData</returns>
         public void callGetImagesFromPanoramio(bool preview, string mapCoords, bool add, bool updatingWallpaper)
         {
             if (callPanoramioThread != null)
@@ -63,7 +62,7 @@ namespace WallChanger
                 }
                 else
                 {
-                    for (; callPanoramioThread.IsAlive; )
+                    while (callPanoramioThread.IsAlive)
                     {
                         Application.DoEvents();
                     }
@@ -79,30 +78,27 @@ namespace WallChanger
         /// <summary>
         /// Get panoramio stuff from their api
         /// </summary>
-        /// <param name="stuff">preview, map coordinates or search string, add, updatingWallpaper</param>
-        public void getImagesFromPanoramio(object stuff)
+        /// <param name="requestArgs">preview, map coordinates or search string, add, updatingWallpaper</param>
+        public void getImagesFromPanoramio(object requestArgs)
         {
-            object[] objects = (object[])stuff;
+            object[] objects = (object[])requestArgs;
             bool preview = (bool)objects[0];
-            string moneyString = (string)objects[1];
+            string mapCoordsOrSearch = (string)objects[1];
             bool add = (bool)objects[2];
             bool updatingWallpaper = (bool)objects[3];
 
             //Create proper search query in panoramio
             byte[] data;
             string panoramioSearch = null;
-            string panoExtentionString = String.Empty;
 
             if (add || preview)
             {
                 //make coords
-                string[] parsedStrings = new string[4];
+                string[] parsedStrings;
 
-                moneyString = moneyString.Substring(moneyString.IndexOf('('));
-                moneyString = moneyString.Replace('(', ' ').Replace(')', ' ');
-                parsedStrings = moneyString.Split(',');
-
-                parsedStrings[1].Trim();
+                mapCoordsOrSearch = mapCoordsOrSearch.Substring(mapCoordsOrSearch.IndexOf('('));
+                mapCoordsOrSearch = mapCoordsOrSearch.Replace('(', ' ').Replace(')', ' ');
+                parsedStrings = mapCoordsOrSearch.Split(',');
 
                 panoramioSearch = "http://www.panoramio.com/map/get_panoramas.php?order=popularity&set=public&from=0&to=35&minx=" +
                     parsedStrings[1].Trim() + "&miny= " + parsedStrings[0].Trim() + "&maxx=" +
@@ -114,7 +110,7 @@ namespace WallChanger
             {
                 if (updatingWallpaper)
                 {
-                    data = webClient.DownloadData(moneyString);
+                    data = webClient.DownloadData(mapCoordsOrSearch);
                 }
                 else if (panoramioSearch == null)
                 {
@@ -170,10 +166,9 @@ namespace WallChanger
                 }
             }
 
-            string[] resultimages = new string[tempBlock.Count];
-            resultimages = (string[])tempBlock.ToArray(typeof(string));
+            string[] resultimages = (string[])tempBlock.ToArray(typeof(string));
 
-            Random moneyRand = new Random(Environment.TickCount);
+            Random random = new Random(Environment.TickCount);
 
             if (resultimages.Length < 5)
             {
@@ -181,8 +176,8 @@ namespace WallChanger
             }
             else
             {
-                parseNetImagesDataFromWeb(resultimages[moneyRand.Next(2, resultimages.Length)]);
-                parseNetImagesDataFromWeb(resultimages[moneyRand.Next(2, resultimages.Length)]);
+                parseNetImagesDataFromWeb(resultimages[random.Next(2, resultimages.Length)]);
+                parseNetImagesDataFromWeb(resultimages[random.Next(2, resultimages.Length)]);
 
                 if (add || preview)
                 {
@@ -199,7 +194,7 @@ namespace WallChanger
                     if (updatingWallpaper)
                     {
                         netimgData.imgData = webClient.DownloadData(netimgData.imageLocation);
-                        netimgData.panoSearchString = moneyString;
+                        netimgData.panoSearchString = mapCoordsOrSearch;
                     }
                 }
                 catch (WebException)
@@ -224,10 +219,9 @@ namespace WallChanger
         }
 
         /// <summary>
-        /// ImageFromPlatformParser
+        /// Parses the fields of one image from the Panoramio response
         /// </summary>
-        /// <param name="webImageData">Image/StringItem</param>
-        /// <returns>netImageData</returns>
+        /// <param name="webImageData">The image's part of the response</param>
         private void parseNetImagesDataFromWeb(string webImageData)
         {
             string[] stringItems;
