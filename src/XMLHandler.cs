@@ -14,9 +14,9 @@ namespace WallChanger
 
         public bool loadOptionsXml()
         {
-            if (File.Exists(Path.Combine(System.Environment.CurrentDirectory, "WorldDisplay.cfg")))
+            if (File.Exists(xmlFile))
             {
-                xmlDoc.Load(Path.Combine(System.Environment.CurrentDirectory, "WorldDisplay.cfg"));
+                xmlDoc.Load(xmlFile);
                 if (xmlDoc != null)
                 {
                     xmlLoaded = true;
@@ -82,12 +82,12 @@ namespace WallChanger
 
         public ArrayList getPanoramioAreasList()
         {
-            XmlNode _blockednode = xmlDoc.SelectSingleNode("//AREAS");
+            XmlNode _areasnode = xmlDoc.SelectSingleNode("//AREAS");
             ArrayList tmpList = new ArrayList();
 
-            if (_blockednode != null && _blockednode.HasChildNodes)
+            if (_areasnode != null && _areasnode.HasChildNodes)
             {
-                foreach (XmlNode _subnode in _blockednode)
+                foreach (XmlNode _subnode in _areasnode)
                 {
                     if (_subnode.Attributes.Count > 0)
                     {
@@ -126,12 +126,12 @@ namespace WallChanger
 
         public ArrayList getPanoramioUsedImagesList()
         {
-            XmlNode _areasnode = xmlDoc.SelectSingleNode("//USEDIMAGES");
+            XmlNode _usednode = xmlDoc.SelectSingleNode("//USEDIMAGES");
             ArrayList tmpList = new ArrayList();
 
-            if (_areasnode != null && _areasnode.HasChildNodes)
+            if (_usednode != null && _usednode.HasChildNodes)
             {
-                foreach (XmlNode _subnode in _areasnode)
+                foreach (XmlNode _subnode in _usednode)
                 {
                     if (_subnode.Attributes != null && _subnode.Attributes.Count > 0)
                     {
@@ -139,7 +139,7 @@ namespace WallChanger
                     }
                     else
                     {
-                        tmpList.Add(_subnode.InnerXml.ToString());
+                        tmpList.Add(_subnode.InnerXml);
                     }
                 }
                 return tmpList;
@@ -147,25 +147,25 @@ namespace WallChanger
             return null;
         }
 
-        public void writePanoramioUsedImages(ArrayList areasListArray)
+        public void writePanoramioUsedImages(ArrayList usedImagesList)
         {
-            XmlNode _areasnode = xmlDoc.SelectSingleNode("//USEDIMAGES");
-            if (_areasnode == null)
+            XmlNode _usednode = xmlDoc.SelectSingleNode("//USEDIMAGES");
+            if (_usednode == null)
             {
-                _areasnode = xmlDoc.CreateElement("USEDIMAGES");
-                xmlDoc.DocumentElement.AppendChild(_areasnode);
+                _usednode = xmlDoc.CreateElement("USEDIMAGES");
+                xmlDoc.DocumentElement.AppendChild(_usednode);
             }
-            _areasnode.RemoveAll();
+            _usednode.RemoveAll();
 
             XmlNode _newNode;
             XmlAttribute _newAttribute;
-            foreach (string _item in areasListArray)
+            foreach (string _item in usedImagesList)
             {
                 _newNode = xmlDoc.CreateNode(XmlNodeType.Element, "USEDIMAGE", xmlDoc.NamespaceURI);
                 _newAttribute = xmlDoc.CreateAttribute("imageID");
                 _newAttribute.Value = _item;
                 _newNode.Attributes.Append(_newAttribute);
-                _areasnode.AppendChild(_newNode);
+                _usednode.AppendChild(_newNode);
             }
             xmlDoc.Save(xmlFile);
             xmlDoc.Load(xmlFile);
@@ -234,7 +234,7 @@ namespace WallChanger
             return null;
         }
 
-        public void writeLocalImageList(ArrayList favoriteList)
+        public void writeLocalImageList(ArrayList localImageList)
         {
             XmlNode _subnode = xmlDoc.SelectSingleNode("//LOCALIMAGES");
             if (_subnode != null)
@@ -248,7 +248,7 @@ namespace WallChanger
             }
             XmlNode _newNode;
             XmlAttribute _newAttribute;
-            foreach (string _item in favoriteList)
+            foreach (string _item in localImageList)
             {
                 _newNode = xmlDoc.CreateNode(XmlNodeType.Element, "LOCALIMAGE", xmlDoc.NamespaceURI);
                 _newAttribute = xmlDoc.CreateAttribute("localImg");
