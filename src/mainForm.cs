@@ -74,7 +74,7 @@ namespace WallChanger
         private Label lblPanImgAuthor;
         private ToolStripMenuItem fileToolStripMenuItem1;
         private ToolStripMenuItem exitToolStripMenuItem;
-        private ToolStripMenuItem aboutToolStripMenuItem1;
+        private ToolStripMenuItem helpToolStripMenuItem;
         private ContextMenuStrip contextSysTray;
         private ToolStripTextBox toolStripTextBox1;
         private ToolStripMenuItem openOptionsToolStripMenuItem;
@@ -115,8 +115,8 @@ namespace WallChanger
         private ImageList imglstSystrayIcons;
         private ToolStripMenuItem checkForUpdatesToolStripMenuItem;
         private ToolStripMenuItem aboutToolStripMenuItem2;
-        private Button btn;
-        private ListBox lstBLockedList;
+        private Button btnAllowSelected;
+        private ListBox lstBlockedList;
         public CheckBox chkStartMinimized;
         public CheckBox chkUseFavimages;
         public CheckBox chkUsePanImages;
@@ -145,7 +145,7 @@ namespace WallChanger
             this.menuMain = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.checkForUpdatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -219,8 +219,8 @@ namespace WallChanger
             this.tabLocalImages = new System.Windows.Forms.TabPage();
             this.tabNetImages = new System.Windows.Forms.TabPage();
             this.tabNetImagesData = new System.Windows.Forms.TabPage();
-            this.btn = new System.Windows.Forms.Button();
-            this.lstBLockedList = new System.Windows.Forms.ListBox();
+            this.btnAllowSelected = new System.Windows.Forms.Button();
+            this.lstBlockedList = new System.Windows.Forms.ListBox();
             this.tabFavorites = new System.Windows.Forms.TabPage();
             this.btnSetFav = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
@@ -261,7 +261,7 @@ namespace WallChanger
             this.btnOkay.Click += new System.EventHandler(this.btnOkay_Click);
             this.menuMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem1,
-            this.aboutToolStripMenuItem1});
+            this.helpToolStripMenuItem});
             this.menuMain.Location = new System.Drawing.Point(0, 0);
             this.menuMain.Name = "menuMain";
             this.menuMain.Size = new System.Drawing.Size(520, 24);
@@ -276,14 +276,14 @@ namespace WallChanger
             this.exitToolStripMenuItem.Size = new System.Drawing.Size(103, 22);
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
-            this.aboutToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.checkForUpdatesToolStripMenuItem,
             this.aboutToolStripMenuItem2,
             this.donateToolStripMenuItem,
             this.eMailVelvaRioToolStripMenuItem});
-            this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-            this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(40, 20);
-            this.aboutToolStripMenuItem1.Text = "Help";
+            this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
+            this.helpToolStripMenuItem.Size = new System.Drawing.Size(40, 20);
+            this.helpToolStripMenuItem.Text = "Help";
             this.checkForUpdatesToolStripMenuItem.Name = "checkForUpdatesToolStripMenuItem";
             this.checkForUpdatesToolStripMenuItem.Size = new System.Drawing.Size(176, 22);
             this.checkForUpdatesToolStripMenuItem.Text = "Check For Updates";
@@ -752,26 +752,26 @@ namespace WallChanger
             this.tabNetImages.TabIndex = 2;
             this.tabNetImages.Text = "Panoramio.Com Images";
             this.tabNetImages.UseVisualStyleBackColor = true;
-            this.tabNetImagesData.Controls.Add(this.btn);
-            this.tabNetImagesData.Controls.Add(this.lstBLockedList);
+            this.tabNetImagesData.Controls.Add(this.btnAllowSelected);
+            this.tabNetImagesData.Controls.Add(this.lstBlockedList);
             this.tabNetImagesData.Location = new System.Drawing.Point(4, 22);
             this.tabNetImagesData.Name = "tabNetImagesData";
             this.tabNetImagesData.Size = new System.Drawing.Size(512, 598);
             this.tabNetImagesData.TabIndex = 3;
             this.tabNetImagesData.Text = "Panoramio Blocked List";
             this.tabNetImagesData.UseVisualStyleBackColor = true;
-            this.btn.Location = new System.Drawing.Point(384, 223);
-            this.btn.Name = "btn";
-            this.btn.Size = new System.Drawing.Size(120, 23);
-            this.btn.TabIndex = 1;
-            this.btn.Text = "Allow Selected";
-            this.btn.UseVisualStyleBackColor = true;
-            this.btn.Click += new System.EventHandler(this.btn_Click);
-            this.lstBLockedList.FormattingEnabled = true;
-            this.lstBLockedList.Location = new System.Drawing.Point(8, 5);
-            this.lstBLockedList.Name = "lstBLockedList";
-            this.lstBLockedList.Size = new System.Drawing.Size(496, 212);
-            this.lstBLockedList.TabIndex = 0;
+            this.btnAllowSelected.Location = new System.Drawing.Point(384, 223);
+            this.btnAllowSelected.Name = "btnAllowSelected";
+            this.btnAllowSelected.Size = new System.Drawing.Size(120, 23);
+            this.btnAllowSelected.TabIndex = 1;
+            this.btnAllowSelected.Text = "Allow Selected";
+            this.btnAllowSelected.UseVisualStyleBackColor = true;
+            this.btnAllowSelected.Click += new System.EventHandler(this.btnAllowSelected_Click);
+            this.lstBlockedList.FormattingEnabled = true;
+            this.lstBlockedList.Location = new System.Drawing.Point(8, 5);
+            this.lstBlockedList.Name = "lstBlockedList";
+            this.lstBlockedList.Size = new System.Drawing.Size(496, 212);
+            this.lstBlockedList.TabIndex = 0;
             this.tabFavorites.Controls.Add(this.btnSetFav);
             this.tabFavorites.Controls.Add(this.label4);
             this.tabFavorites.Controls.Add(this.picFavPreview);
@@ -942,11 +942,11 @@ namespace WallChanger
                     {
                         if (row.Split('|').Length > 1)
                         {
-                            this.lstBLockedList.Items.Add("Image ID: " + row.Split('|')[0] + " | Image Title: " + row.Split('|')[1]);
+                            this.lstBlockedList.Items.Add("Image ID: " + row.Split('|')[0] + " | Image Title: " + row.Split('|')[1]);
                         }
                         else
                         {
-                            this.lstBLockedList.Items.Add("Author: " + row);
+                            this.lstBlockedList.Items.Add("Author: " + row);
                         }
                     }
                 }
@@ -1474,7 +1474,7 @@ namespace WallChanger
                 if (panoramioImages.netimgData.imageID != null)
                 {
                     blockedImagesList.Add(panoramioImages.netimgData.imageID + "|" + panoramioImages.netimgData.imageTitle);
-                    lstBLockedList.Items.Add("Image ID: " + panoramioImages.netimgData.imageID + " | Image Title: " + panoramioImages.netimgData.imageTitle);
+                    lstBlockedList.Items.Add("Image ID: " + panoramioImages.netimgData.imageID + " | Image Title: " + panoramioImages.netimgData.imageTitle);
                 }
             }
             xmlConfig.writeBlockedList(blockedImagesList);
@@ -1486,7 +1486,7 @@ namespace WallChanger
                 if (panoramioImages.netimgData.imageID != null)
                 {
                     blockedImagesList.Add(panoramioImages.netimgData.imageAuthor);
-                    lstBLockedList.Items.Add("Image Author: " + panoramioImages.netimgData.imageAuthor);
+                    lstBlockedList.Items.Add("Image Author: " + panoramioImages.netimgData.imageAuthor);
                 }
             }
             xmlConfig.writeBlockedList(blockedImagesList);
@@ -1620,12 +1620,12 @@ namespace WallChanger
             frmAbout.Dispose();
         }
 
-        private void btn_Click(object sender, EventArgs e)
+        private void btnAllowSelected_Click(object sender, EventArgs e)
         {
-            if (lstBLockedList.SelectedIndex > -1)
+            if (lstBlockedList.SelectedIndex > -1)
             {
-                blockedImagesList.RemoveAt(lstBLockedList.SelectedIndex);
-                lstBLockedList.Items.RemoveAt(lstBLockedList.SelectedIndex); //Remove the item selected in the list box, if one is selected.
+                blockedImagesList.RemoveAt(lstBlockedList.SelectedIndex);
+                lstBlockedList.Items.RemoveAt(lstBlockedList.SelectedIndex); //Remove the item selected in the list box, if one is selected.
             }
         }
 

@@ -132,9 +132,9 @@ namespace WallChanger.Tests
             string dir = Harness.newDir();
             Harness.config(dir, "", "", "", "<BLOCKEDITEM blockedItem=\"123|Tower\" /><BLOCKEDITEM blockedItem=\"Bob\" />", "");
             mainForm form = Harness.start();
-            ListBox list = Harness.get<ListBox>(form, "lstBLockedList");
+            ListBox list = Harness.get<ListBox>(form, "lstBlockedList");
             list.SelectedIndex = 0;
-            Harness.click(form, "btn_Click");
+            Harness.click(form, "btnAllowSelected_Click");
             Assert.Equal(new object[] { "Author: Bob" }, list.Items.Cast<object>());
             Assert.Equal(new object[] { "Bob" }, form.blockedImagesList.Cast<object>());
             form.Dispose();

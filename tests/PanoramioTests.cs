@@ -87,7 +87,7 @@ namespace WallChanger.Tests
                 panoramioHandeler.netImageData image = form.panoramioImages.netimgData;
                 Harness.click(form, "addPanoramioImageToBlockListToolStripMenuItem_Click");
                 Harness.click(form, "addPanoramioAuthorToBlockListToolStripMenuItem_Click");
-                Assert.Equal(new object[] { "Image ID: " + image.imageID + " | Image Title: " + image.imageTitle, "Image Author: " + image.imageAuthor }, Harness.get<ListBox>(form, "lstBLockedList").Items.Cast<object>());
+                Assert.Equal(new object[] { "Image ID: " + image.imageID + " | Image Title: " + image.imageTitle, "Image Author: " + image.imageAuthor }, Harness.get<ListBox>(form, "lstBlockedList").Items.Cast<object>());
                 string cfg = File.ReadAllText(Path.Combine(dir, "WorldDisplay.cfg"));
                 Assert.Contains("blockedItem=\"" + image.imageID + "|" + image.imageTitle + "\"", cfg);
                 Assert.Contains("blockedItem=\"" + image.imageAuthor + "\"", cfg);

@@ -38,7 +38,7 @@ namespace WallChanger.Tests
             Assert.Empty(Harness.boxes);
             Assert.Equal(new object[] { "Paris" }, Harness.get<ListBox>(form, "lstSearchWords").Items.Cast<object>());
             Assert.Equal("Paris", Harness.get<ToolStripMenuItem>(form, "jumpToPanoramioSectionToolStripMenuItem").DropDownItems[0].Text);
-            Assert.Equal(new object[] { "Image ID: 123 | Image Title: Tower", "Author: Bob" }, Harness.get<ListBox>(form, "lstBLockedList").Items.Cast<object>());
+            Assert.Equal(new object[] { "Image ID: 123 | Image Title: Tower", "Author: Bob" }, Harness.get<ListBox>(form, "lstBlockedList").Items.Cast<object>());
             Assert.Equal(new object[] { "Image ID: 7 - Image Title: Lake - Side - Image File: 7.img" }, Harness.get<ListBox>(form, "lstFavorites").Items.Cast<object>());
             Assert.Equal(new object[] { "File Name: a.bmp - Full Path: /pics/a.bmp" }, Harness.get<ListBox>(form, "lstLocalImages").Items.Cast<object>());
             Assert.Equal(5, form.trackInterval.Value);
