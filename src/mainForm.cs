@@ -896,10 +896,10 @@ namespace WallChanger
             }
             else
             {
-                System.Collections.ArrayList favoriteList = new System.Collections.ArrayList();
+                System.Collections.ArrayList favoriteList;
                 usedPicIDs = xmlConfig.getPanoramioUsedImagesList();  //get a list of used Panoramio images from the XML config file
                 blockedImagesList = xmlConfig.getBlockedList(); //get the lsit of the blocked images
-                netImageSearchList = xmlConfig.getPanoramioAreasList(); ///get a list of areas to cycle through to find new images from
+                netImageSearchList = xmlConfig.getPanoramioAreasList(); //get a list of areas to cycle through to find new images from
                 favoriteList = xmlConfig.getFavoriteList();
                 localImageList = xmlConfig.getLocalImageList();//Get the list of local image locations to gel into the list box
                 if (usedPicIDs == null) //ensure that the list isn't NUll -> If it is, Initialize a new Array List
@@ -1010,8 +1010,7 @@ namespace WallChanger
                 if (!adding)
                 {
                     picNetImagesPreview.SizeMode = PictureBoxSizeMode.StretchImage;
-                    byte[] bt = imageDataStruct.imgData; //get the raw image bytes from host
-                    st = new MemoryStream(bt); //make stream in memeory to put it back as an image again
+                    st = new MemoryStream(imageDataStruct.imgData); //make stream in memeory to put it back as an image again
                     if (!updating)
                     {
                         picNetImagesPreview.Image = new Bitmap(Image.FromStream(st));
@@ -1116,7 +1115,7 @@ namespace WallChanger
                         systrayMain.Icon = WallChanger.Properties.Resources.busyworld;
                         if (!(netImageSearchList.Count - 1 < currentPanSearchIndex))
                         {
-                            imageAreaToolStripMenuItem.Text = "Image Area: " + netImageSearchList[currentPanSearchIndex].ToString().Split('-')[0]; ;
+                            imageAreaToolStripMenuItem.Text = "Image Area: " + netImageSearchList[currentPanSearchIndex].ToString().Split('-')[0];
                             skipToNextImageToolStripMenuItem.Text = "Skip to next image in area: " + netImageSearchList[currentPanSearchIndex].ToString().Split('-')[0];
                             panoramioImages.callGetImagesFromPanoramio(false, netImageSearchList[currentPanSearchIndex].ToString().Remove(0, netImageSearchList[currentPanSearchIndex].ToString().Split('-')[0].Length + 1), false, true);
                             currentPanSearchIndex = currentPanSearchIndex + 1;
@@ -1202,9 +1201,8 @@ namespace WallChanger
         }
         private void updateWallpaperToFav(string imgLocation)
         {
-            string imgLoca = imgLocation;
             int count;
-            count = imgLoca.Split('-').Length;
+            count = imgLocation.Split('-').Length;
             string locationFinal;
             locationFinal = Path.Combine(Environment.CurrentDirectory, "Favorites", imgLocation.Split('-')[count - 1].Remove(0, " Image File: ".Length).Trim());
 
@@ -1381,13 +1379,13 @@ namespace WallChanger
         {
             if (imageHomeToolStripMenuItem.Text != "Image Home None")
             {
-                LinkLabel.Link imgHome = new LinkLabel.Link(0, 1, imageHomeToolStripMenuItem.Text.Remove(0, "Image Home: ".Length));
+                string imgHome = imageHomeToolStripMenuItem.Text.Remove(0, "Image Home: ".Length);
 
                 try
                 {
-                    if (isWebLink(imgHome.LinkData.ToString()))
+                    if (isWebLink(imgHome))
                     {
-                        System.Diagnostics.Process.Start(imgHome.LinkData.ToString());
+                        System.Diagnostics.Process.Start(imgHome);
                     }
                 }
                 catch (Exception ex)
@@ -1422,13 +1420,13 @@ namespace WallChanger
         {
             if (imageDirectURLToolStripMenuItem.Text != "Image Direct URL None")
             {
-                LinkLabel.Link imgHome = new LinkLabel.Link(0, 1, imageDirectURLToolStripMenuItem.Text.Remove(0, "Direct Link: ".Length));
+                string imgURL = imageDirectURLToolStripMenuItem.Text.Remove(0, "Direct Link: ".Length);
 
                 try
                 {
-                    if (isWebLink(imgHome.LinkData.ToString()))
+                    if (isWebLink(imgURL))
                     {
-                        System.Diagnostics.Process.Start(imgHome.LinkData.ToString());
+                        System.Diagnostics.Process.Start(imgURL);
                     }
                 }
                 catch (Exception ex)
@@ -1703,7 +1701,7 @@ namespace WallChanger
             if (File.Exists(Path.Combine(Environment.CurrentDirectory, "verupdata.dat")) == true)
             {
                 StreamReader sr = new StreamReader(Path.Combine(Environment.CurrentDirectory, "verupdata.dat"));
-                latestVersion = sr.ReadToEnd().ToString();
+                latestVersion = sr.ReadToEnd();
                 sr.Close();
                 Assembly assembly = Assembly.GetExecutingAssembly();
                 FileVersionInfo fileVersionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
@@ -1729,11 +1727,11 @@ namespace WallChanger
 
         private void donateToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            LinkLabel.Link imgHome = new LinkLabel.Link(0, 1, "http://www.worlddisplay.example/wp-content/worlddisplaydonate.html");
+            string donateLink = "http://www.worlddisplay.example/wp-content/worlddisplaydonate.html";
 
             try
             {
-                System.Diagnostics.Process.Start(imgHome.LinkData.ToString());
+                System.Diagnostics.Process.Start(donateLink);
             }
             catch (Exception ex)
             {
@@ -1743,11 +1741,11 @@ namespace WallChanger
 
         private void eMailVelvaRioToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            LinkLabel.Link imgHome = new LinkLabel.Link(0, 1, "mailto:contact@worlddisplay.example");
+            string mailLink = "mailto:contact@worlddisplay.example";
 
             try
             {
-                System.Diagnostics.Process.Start(imgHome.LinkData.ToString());
+                System.Diagnostics.Process.Start(mailLink);
             }
             catch (Exception ex)
             {
